@@ -1,5 +1,4 @@
 using System;
-using Ixtetor.Galralin.Reporting;
 using Ixtetor.Galralin.Reporting.GlobalFeatures;
 
 // ReSharper disable once CheckNamespace

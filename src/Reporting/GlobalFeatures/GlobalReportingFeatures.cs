@@ -1,5 +1,4 @@
 using Ixtetor.Galralin.GlobalFeatures;
-using Ixtetor.Galralin.Reporting;
 
 namespace Ixtetor.Galralin.Reporting.GlobalFeatures
 {

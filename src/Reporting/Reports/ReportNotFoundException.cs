@@ -1,5 +1,4 @@
 using System;
-using Ixtetor.Galralin.Reporting;
 
 namespace Ixtetor.Galralin.Reporting.Reports;
 
